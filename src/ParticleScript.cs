@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class ParticleScript : MonoBehaviour {
+
+	public static ParticleScript Instance;
+
+	public	GameObject	BloodEffect;
+
+	void Awake()
+	{	
+		Instance = this;
+	}
+
+	/// <summary>
+	/// Spawns the blood prefab 2 units above the given point, unrotated.
+	/// </summary>
+	public	void BloodEffectMethod(Vector3 position)
+	{
+		Vector3  a = position;
+		a.y +=2f;
+		position = a;
+		instantiate(BloodEffect, position);
+	}
+
+	void instantiate (GameObject prefab, Vector3 position)
+	{
+		GameObject tmp = Instantiate (prefab, position, Quaternion.identity) as GameObject;
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine.UI;
+using UnityEngine;
+
+//Attach to model
+public class WeaponItem : MonoBehaviour
+{
+    public string weaponId;
+
+}
