@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves the player over the ground relative to the camera, at walkSpeed in walk mode and runSpeed
+/// otherwise, turned the way it moves unless it aims.
+/// </summary>
+public class PlayerMovement : MonoBehaviour {
+
+	public float runSpeed = 6;
+	public float walkSpeed = 2;
+
+	StateManager states;
+	InputHandler inputHandler;
+
+	void Start () {
+		states = GetComponent<StateManager> ();
+		inputHandler = GetComponent<InputHandler> ();
+	}
+
+	void Update () {
+		Vector3 forward = Camera.main.transform.forward;
+		Vector3 right = Camera.main.transform.right;
+		forward.y = 0;
+		right.y = 0;
+
+		Vector3 direction = forward.normalized * inputHandler.vertical + right.normalized * inputHandler.horizontal;
+		if (direction.magnitude > 1)
+			direction = direction.normalized;
+
+		float speed = states.walk ? walkSpeed : runSpeed;
+		transform.position += direction * speed * Time.deltaTime;
+
+		if (direction.magnitude > 0 && !states.aiming)
+			transform.rotation = Quaternion.LookRotation (direction);
+	}
+}

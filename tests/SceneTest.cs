@@ -1,0 +1,27 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The engine's state is static, as Unity's is: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A new start of the game for each test: no objects, prefs, time or input, and the scripts'
+/// statics as a fresh launch has them.
+/// </summary>
+public abstract class SceneTest
+{
+	protected SceneTest()
+	{
+		Engine.Reset();
+		foreach (Type type in typeof(GameManager).Assembly.GetTypes())
+			foreach (var field in type.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public).Where(f => f.FieldType == type))
+				field.SetValue(null, null);
+		WeaponInfo.Up = WeaponInfo.Down = false;
+		LookTarget.currentName = null;
+		LookTarget.MakeItChild = true;
+		FireButton.Fire = false;
+		CharacterAudioManager.RunningSound = false;
+	}
+}
