@@ -37,6 +37,7 @@ public class LevelScene
 	public readonly Image Crosshair;
 	public readonly GameObject HUDButtons;
 	public readonly SettingScript Settings;
+	public readonly ButtonScript PauseMenu;
 	public readonly AudioClip ReloadClip = Build.Clip("Reload");
 	public readonly Material[] Skyboxes = new Material[7];
 	public readonly List<GameObject> Checkpoints = new List<GameObject>();
@@ -65,6 +66,12 @@ public class LevelScene
 		Build.Image(Crosshair.gameObject, "Bottom");
 		LockCursor = Build.Child(Canvas, "LockCursor", Vector3.zero, false);
 		Crosshair.gameObject.AddComponent<Crosshair>().TargetCursor = LockCursor;
+		PauseMenu = Canvas.AddComponent<ButtonScript>();
+		PauseMenu.PausePanel = new[] { Build.Child(Canvas, "PausePanel", Vector3.zero, false) };
+		PauseMenu.GameOverPanel = Build.Child(Canvas, "GameOverPanel", Vector3.zero, false);
+		PauseMenu.LoadingPanel = Build.Child(Canvas, "LoadingPanel", Vector3.zero, false);
+		PauseMenu.WatchAddButton = Build.Child(Canvas, "WatchAdButton");
+		PauseMenu.MiniMapObj = new[] { Build.Child(Canvas, "MiniMap") };
 		ObjectivePanel = Build.Child(Canvas, "ObjectivePanel", Vector3.zero, false);
 		GameObject objectives = Build.Child(ObjectivePanel, "Objectives");
 		KillAllObjective = Objective(objectives, "KillAllEnemies");
@@ -137,9 +144,10 @@ public class LevelScene
 		player.tag = "Player";
 		player.layer = 8;
 		Build.Child(player, "Chest", new Vector3(0, 1.4f, 0));
-		GameObject stealth = Build.Child(player, "StealthKill", new Vector3(0, 1, 0.5f));
+		GameObject stealth = Build.Child(player, "StealthKill", new Vector3(0, 0, 0.5f));
 		stealth.layer = 2;
 		SphereCollider reach = stealth.AddComponent<SphereCollider>();
+		reach.center = new Vector3(0, 1, 0);
 		reach.radius = 1.5f;
 		reach.isTrigger = true;
 		StealthKill stealthKill = stealth.AddComponent<StealthKill>();
@@ -287,6 +295,22 @@ public class LevelScene
 			CheckpointObjectives.Add(checkpoint.Objective_Which_Is_Completed);
 		}
 		return points;
+	}
+
+	/// <summary>
+	/// The user's aim: holds the aim button, lets the camera take the weapon's aim offset, then turns
+	/// with the mouse until the crosshair turns red on an enemy.
+	/// </summary>
+	public void AimAtEnemy(float mouseX = 0.5f)
+	{
+		Input.SetMouseButton(1, true);
+		Engine.Run(0.1f);
+		for (int frame = 0; frame < 500 && Crosshair.transform.GetChild(0).GetComponent<Image>().color != Color.red; frame++)
+		{
+			Input.SetAxis("Mouse X", mouseX);
+			Engine.Step();
+		}
+		Input.SetAxis("Mouse X", 0);
 	}
 
 	/// <summary>Activates the scene as Unity loads it: the HUD and camera, then GameManager, which

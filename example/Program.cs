@@ -47,16 +47,7 @@ public static class Program
 		Say("Level 1: player at " + level.Player.transform.position + " holding " + level.Weapons.ReturnCurrentWeapon().weaponID
 			+ ", ammo " + level.AmmoText.text + "; " + enemy.name + " patrols at " + enemy.transform.position + ", skybox " + RenderSettings.skybox);
 
-		// The camera takes the weapon's aim offset in the first frames of aiming; the user turns
-		// back onto the enemy with the mouse.
-		Input.SetMouseButton(1, true);
-		Engine.Run(0.1f);
-		Until("the crosshair is on the enemy", () =>
-		{
-			bool onEnemy = level.Crosshair.transform.GetChild(0).GetComponent<Image>().color == Color.red;
-			Input.SetAxis("Mouse X", onEnemy ? 0 : 0.5f);
-			return onEnemy;
-		}, 5);
+		level.AimAtEnemy();
 		Say("Aiming: the crosshair is red on " + enemy.name + ", its health bar shows " + enemyHealth.fillAmount);
 
 		Input.SetMouseButton(0, true);

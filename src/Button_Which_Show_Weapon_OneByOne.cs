@@ -160,7 +160,7 @@ public GameObject PlayerWeaponHolder;
 			Weapon2Active ();
 
 			// The label says level 3 because the unlock flag is Level2Completed; the same
-			// off-by-one pattern applies to levels 5 and 7 below.
+			// off-by-one pattern applies to levels 5, 7 and 9 below.
 			if (PlayerPrefs.GetInt ("Level2Completed")!= 1) {
 				LockText.gameObject.SetActive (true);
 				LockText.GetComponent <UnityEngine.UI.Text>().text = "UNLOCK AT LEVEL 3"	;
@@ -212,12 +212,10 @@ public GameObject PlayerWeaponHolder;
 			LockText.gameObject.SetActive (false);
 			CarSelectedIndex = 4;
 			Weapon5Active ();
-			// This label checks Level7Completed, while Awake and SelectButton unlock weapon five
-			// through levels 8, 9 or 10. The label can therefore disagree with whether selection
-			// works.
-			if (PlayerPrefs.GetInt ("Level7Completed") != 1) {
+			// The same test as Awake and SelectButton: levels 8, 9 or 10 unlock weapon five.
+			if (PlayerPrefs.GetInt ("Level8Completed") != 1 && PlayerPrefs.GetInt ("Level9Completed") != 1 && PlayerPrefs.GetInt ("Level10Completed") != 1) {
 				LockText.gameObject.SetActive (true);
-				LockText.GetComponent <UnityEngine.UI.Text>().text = "UNLOCK AT LEVEL 8"	;
+				LockText.GetComponent <UnityEngine.UI.Text>().text = "UNLOCK AT LEVEL 9"	;
 				
 			}
 			else

@@ -72,8 +72,8 @@ public class Indicator : MonoBehaviour {
 
         float EdgeBuffer = 10;
 
-        // The position is centred, but the edge tests below still compare it with the full
-        // Screen.width and Screen.height, while xpos and ypos keep the uncentred values.
+        // The position is centred, so the edge tests below compare it with half the screen on
+        // each side, while xpos and ypos keep the uncentred values.
         screenpos -= screenCenter;
 
         // Behind the camera the projection is mirrored, so it is flipped to point the right way.
@@ -82,7 +82,7 @@ public class Indicator : MonoBehaviour {
             screenpos *= -1;
         }
 
-        if (screenpos.x > Screen.width)
+        if (screenpos.x > Screen.width / 2)
         {
             float angle = Mathf.Atan2(screenpos.y, screenpos.x);  //got the radiants
             // The Atan2 result is thrown away; only four fixed directions are used.
@@ -92,7 +92,7 @@ public class Indicator : MonoBehaviour {
             print("Right");
             xpos = Screen.width - EdgeBuffer;
 
-        }else if (screenpos.x < 0)
+        }else if (screenpos.x < -Screen.width / 2)
         {
             float angle = Mathf.Atan2(screenpos.y, screenpos.x);  //got the radiants
             angle = -Mathf.PI;
@@ -104,7 +104,7 @@ public class Indicator : MonoBehaviour {
         }
         // Checked separately from x, so a corner case changes both coordinates and the vertical
         // rotation wins.
-        if (screenpos.y > Screen.height)
+        if (screenpos.y > Screen.height / 2)
         {
             print("Top");
             float angle = Mathf.Atan2(screenpos.y, screenpos.x);  //got the radiants
@@ -113,7 +113,7 @@ public class Indicator : MonoBehaviour {
 
             ypos = Screen.height - EdgeBuffer;
 
-        } else if (screenpos.y < 0)
+        } else if (screenpos.y < -Screen.height / 2)
         {
             print("Down");
             float angle = Mathf.Atan2(screenpos.y, screenpos.x);  //got the radiants

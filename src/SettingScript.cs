@@ -60,11 +60,11 @@ public class SettingScript : MonoBehaviour {
 		}
 		//ONE SHOOT OR TWO SHOOT
 		if(PlayerPrefs.GetInt("TwoShoot") == 1 || PlayerPrefs.GetInt("TwoShoot") == 0){
-			MusicButton.GetComponent<Toggle>().isOn = false;
+			TwoShoot.GetComponent<Toggle>().isOn = false;
 			if(FireButton) this.FireButton.gameObject.SetActive(false);
 		} else {
-			MusicButton.GetComponent<Toggle>().isOn = true;
-			this.FireButton.gameObject.SetActive(false);
+			TwoShoot.GetComponent<Toggle>().isOn = true;
+			this.FireButton.gameObject.SetActive(true);
 		}
 
 

@@ -24,4 +24,14 @@ public abstract class SceneTest
 		FireButton.Fire = false;
 		CharacterAudioManager.RunningSound = false;
 	}
+
+	/// <summary>The "Level" scene for level 1, as the menus leave the prefs: the weapon chosen
+	/// (WeaponSelectedIndex) and the difficulty.</summary>
+	protected static LevelScene Level(int weapon = 2, int difficulty = 0)
+	{
+		PlayerPrefs.SetInt("LevelSelected", 1);
+		PlayerPrefs.SetInt("DifficultyLevel", difficulty);
+		PlayerPrefs.SetInt("WeaponSelectedIndex", weapon);
+		return new LevelScene();
+	}
 }
