@@ -144,10 +144,10 @@ public class LevelScene
 		player.tag = "Player";
 		player.layer = 8;
 		Build.Child(player, "Chest", new Vector3(0, 1.4f, 0));
-		GameObject stealth = Build.Child(player, "StealthKill", new Vector3(0, 0, 0.5f));
+		GameObject stealth = Build.Child(player, "StealthKill");
 		stealth.layer = 2;
 		SphereCollider reach = stealth.AddComponent<SphereCollider>();
-		reach.center = new Vector3(0, 1, 0);
+		reach.center = new Vector3(0, 1, 0.5f);
 		reach.radius = 1.5f;
 		reach.isTrigger = true;
 		StealthKill stealthKill = stealth.AddComponent<StealthKill>();
@@ -217,8 +217,8 @@ public class LevelScene
 
 	/// <summary>
 	/// An enemy on layer 9, tagged Enemy, facing yaw degrees: sight, health, alerts, a chase AI and
-	/// a patrol along path when there is one; its back for stealth kills, its head seven levels
-	/// down for head shots, its health bar over it.
+	/// a patrol along path when there is one; its back for stealth kills (with the point the camera
+	/// looks at during one), its head seven levels down for head shots, its health bar over it.
 	/// </summary>
 	public GameObject AddEnemy(string name, Vector3 position, float yaw = 0, params Vector3[] path)
 	{
@@ -240,8 +240,9 @@ public class LevelScene
 		GameObject gun = Build.Child(model, "Gun", new Vector3(0.3f, 1.4f, 0.4f));
 		GameObject back = Build.Child(enemy, "EnemyBack", new Vector3(0, 0, -1.2f));
 		back.layer = 2;
-		Build.Box(back, new Vector3(0, 1, 0), new Vector3(1, 2, 1), true);
+		Build.Box(back, new Vector3(0, 1, 0), new Vector3(1, 2, 2), true);
 		back.AddComponent<EnemyBack>().Gun = gun;
+		Build.Child(back, "CameraTarget", new Vector3(0, 1.6f, 1.2f));
 		GameObject bars = Build.Child(enemy, "HealthBarCanvas", new Vector3(0, 2.3f, 0), false);
 
 		FieldOfView sight = enemy.AddComponent<FieldOfView>();
