@@ -31,6 +31,8 @@ public class DialogueHandling : MonoBehaviour {
         typeWriter = GetComponent<TypeWriterEffectScript>();
         // Text needs at least one entry, because Awake reads Text[Counter] with Counter at 0.
         typeWriter.fullText = Text[Counter];
+        // Update types only while Erasebool is set, so the first line needs it too.
+        typeWriter.Erasebool = true;
         Invoke("Init_TypeWriter", 0.3f);
     }
     void Start()
