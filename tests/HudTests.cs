@@ -245,4 +245,143 @@ public class HudTests : SceneTest
 		Assert.Equal(Color.yellow, marker.GetComponent<Renderer>().material.color);
 		Assert.False(TargetPositionAccordintToMous.EnemyIsSelectedToKill);
 	}
+
+	[Fact]
+	public void SoundEffectsPlayOnlyWithMusicOnAndTheActionSoundRepeats()
+	{
+		PlayerPrefs.SetInt("Music", 2);
+		GameObject root = Build.Root("Sounds");
+		SoundEffectsHelper sounds = Build.Sounds(root);
+		root.AddComponent<ActionSoundScript>();
+		root.SetActive(true);
+		sounds.ButtonClickSoundEffect();
+		Assert.Empty(AudioSource.PlayedAtPoint);
+
+		PlayerPrefs.SetInt("Music", 1);
+		Engine.Run(4.9f);
+		Assert.Empty(AudioSource.PlayedAtPoint);
+		Engine.Run(0.2f);
+		Assert.Equal(new[] { sounds.ActionSound }, AudioSource.PlayedAtPoint);
+		Engine.Run(15);
+		Assert.Equal(2, AudioSource.PlayedAtPoint.Count);
+	}
+
+	[Fact]
+	public void BloodAndArrowsSpawnWhereTheyAreAsked()
+	{
+		GameObject root = Build.Root("Effects");
+		GameObject blood = Build.Root("Blood");
+		Build.Child(blood, "Drops");
+		ParticleScript particles = root.AddComponent<ParticleScript>();
+		particles.BloodEffect = blood;
+		GameObject bow = Build.Child(root, "Bow", new Vector3(1, 1, 1));
+		bow.transform.rotation = Quaternion.Euler(0, 45, 0);
+		WeaponScript weapon = bow.AddComponent<WeaponScript>();
+		weapon.Arrow = Build.Root("Arrow");
+		root.SetActive(true);
+
+		ParticleScript.Instance.BloodEffectMethod(new Vector3(2, 0, 3));
+		weapon.RealeaseArrow();
+		GameObject[] spawned = GameObject.FindGameObjectsWithTag("Untagged");
+		GameObject copy = spawned.Single(g => g.name == "Blood(Clone)");
+		Assert.Equal(new Vector3(2, 2, 3), copy.transform.position);
+		Assert.Equal(1, copy.transform.childCount);
+		GameObject arrow = spawned.Single(g => g.name == "Arrow(Clone)");
+		Assert.Equal(bow.transform.position, arrow.transform.position);
+		Assert.Equal(45, arrow.transform.eulerAngles.y, 1);
+	}
+
+	[Fact]
+	public void TyresFollowTheirModelAndMaterialsTakeTheirOwnTexture()
+	{
+		GameObject root = Build.Root("Vehicle");
+		GameObject model = Build.Child(root, "ModelTyre", new Vector3(0, 2, 0));
+		model.transform.rotation = Quaternion.Euler(30, 0, 0);
+		TyreRotation car = Build.Child<TyreRotation>(root, "CarTyre");
+		car.Tyre = model;
+		TyreRotation truck = Build.Child(root, "TruckTyre", new Vector3(5, 0, 5)).AddComponent<TyreRotation>();
+		truck.Tyre = model;
+		truck.Truck = true;
+		Material shared = new Material { name = "Paint" };
+		Renderer body = Build.Child<Renderer>(root, "Body");
+		body.sharedMaterial = shared;
+		Build.Child<Renderer>(root, "Door").sharedMaterial = shared;
+		ChangeTextureThroughScript paint = body.gameObject.AddComponent<ChangeTextureThroughScript>();
+		paint.MainTex = new Texture { name = "Camouflage" };
+		root.SetActive(true);
+		Engine.Step();
+
+		Assert.Equal(30, car.transform.eulerAngles.x, 1);
+		Assert.Equal(new Vector3(5, 2, 5), truck.transform.position);
+		Assert.Equal(30, truck.transform.eulerAngles.x, 1);
+		Assert.Same(paint.MainTex, body.material.GetTexture("_MainTex"));
+		Assert.Null(shared.GetTexture("_MainTex"));
+	}
+
+	[Fact]
+	public void AnimatorHelpersHoldTheEnemysLeftHandAndAStatesFlag()
+	{
+		GameObject root = Build.Root("Enemy");
+		Animator animator = root.AddComponent<Animator>();
+		EnableBool_AnimBehavior crouch = new EnableBool_AnimBehavior { boolName = "Crouch", status = true, resetOnExit = true };
+		animator.AddState("Idle");
+		animator.AddState("Crouched", crouch, 1);
+		EnemyLefthandIk hand = root.AddComponent<EnemyLefthandIk>();
+		hand.leftHandIkTarget = Build.Child(root, "Grip", new Vector3(0.2f, 1.3f, 0.5f)).transform;
+		root.SetActive(true);
+		Engine.Step();
+		Assert.Equal(new Vector3(0.2f, 1.3f, 0.5f), animator.GetIKPosition(AvatarIKGoal.LeftHand));
+		Assert.Equal(1, animator.GetIKPositionWeight(AvatarIKGoal.LeftHand));
+
+		animator.Play("Crouched");
+		Assert.True(animator.GetBool("Crouch"));
+		Engine.Run(1.1f);
+		Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("Idle"));
+		Assert.False(animator.GetBool("Crouch"));
+	}
+
+	[Fact]
+	public void AnEnemyAlongsideAComradeUpdatesTheGraphOncePerFiveSeconds()
+	{
+		GameObject root = Build.Root("Level");
+		root.AddComponent<AstarPath>();
+		GameObject comrades = Build.Child(root, "Comrades", new Vector3(0.8f, 0, 20));
+		comrades.layer = 9;
+		Build.Box(comrades, new Vector3(0, 1, 0), new Vector3(1, 2, 40));
+		GameObject enemy = Build.Child(root, "Enemy");
+		enemy.AddComponent<CharacterController>().center = new Vector3(0, 1, 0);
+		enemy.AddComponent<EnemyCollision>();
+		enemy.AddComponent<MineBotAI>().target = Build.Child(root, "Goal", new Vector3(0, 0, 40)).transform;
+		root.SetActive(true);
+
+		Engine.Run(1);
+		Assert.Single(AstarPath.active.UpdatedBounds);
+		Assert.Equal(new Vector3(1, 2, 1), AstarPath.active.UpdatedBounds[0].size);
+		Engine.Run(3.9f);
+		Assert.Single(AstarPath.active.UpdatedBounds);
+		Engine.Run(0.3f);
+		Assert.Equal(2, AstarPath.active.UpdatedBounds.Count);
+	}
+
+	[Fact]
+	public void ThePlayersKillRangeReportsEnemiesInsideIt()
+	{
+		GameObject root = Build.Root("Level");
+		PlayerRangeToKill range = Build.Child<PlayerRangeToKill>(root, "Player");
+		range.viewRadius = 5;
+		range.targetMask = 1 << 9;
+		GameObject enemy = Build.Child(root, "Enemy", new Vector3(0, 0, 8));
+		enemy.tag = "Enemy";
+		enemy.layer = 9;
+		Build.Box(enemy, Vector3.zero, Vector3.one);
+		StringWriter console = new StringWriter();
+		System.Console.SetOut(console);
+		root.SetActive(true);
+		Engine.Run(0.5f);
+		Assert.DoesNotContain("bingoo", console.ToString());
+		enemy.transform.position = new Vector3(0, 0, 4);
+		Engine.Run(0.2f);
+		System.Console.SetOut(new StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
+		Assert.Contains("bingoo Enemy in range", console.ToString());
+	}
 }
