@@ -18,7 +18,7 @@ public static class Program
 		Engine.Scenes = new[] { "Loading", "MainMenu", "Level" };
 		Engine.LevelLoaded += Load;
 		Application.LoadLevel(0);
-		string hint = null;
+		string hint = "";
 		Until("the main menu loads", () =>
 		{
 			if (hintText != null && hintText.text != hint) Say("Hint shown: " + (hint = hintText.text));

@@ -142,7 +142,7 @@ namespace UnityEngine
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 		readonly Dictionary<string, (float length, List<StateMachineBehaviour> behaviours)> states =
 			new Dictionary<string, (float, List<StateMachineBehaviour>)>();
-		readonly Dictionary<object, Vector3> ikPositions = new Dictionary<object, Vector3>();
+		readonly Dictionary<AvatarIKGoal, Vector3> ikPositions = new Dictionary<AvatarIKGoal, Vector3>();
 		readonly Dictionary<AvatarIKGoal, float> ikWeights = new Dictionary<AvatarIKGoal, float>();
 		string defaultState, current;
 		float stateTime;
@@ -187,7 +187,7 @@ namespace UnityEngine
 		public void SetIKRotationWeight(AvatarIKGoal goal, float value) { }
 		public void SetIKRotation(AvatarIKGoal goal, Quaternion rotation) { }
 		public void SetIKHintPositionWeight(AvatarIKHint hint, float value) { }
-		public void SetIKHintPosition(AvatarIKHint hint, Vector3 position) => ikPositions[hint] = position;
+		public void SetIKHintPosition(AvatarIKHint hint, Vector3 position) { }
 		public void SetLookAtWeight(float weight) { }
 		public void SetLookAtPosition(Vector3 position) { }
 		public Vector3 GetIKPosition(AvatarIKGoal goal) => ikPositions.TryGetValue(goal, out Vector3 v) ? v : Vector3.zero;
@@ -204,7 +204,6 @@ namespace UnityEngine
 		public float spatialBlend;
 		public bool isPlaying { get; private set; }
 		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1) => PlayedAtPoint.Add(clip);
 	}
 

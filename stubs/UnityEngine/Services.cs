@@ -34,7 +34,6 @@ namespace UnityEngine
 	public struct Touch
 	{
 		public int tapCount;
-		public Vector2 position;
 	}
 
 	public static class Input
@@ -89,7 +88,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) => prefs[key] = value;
 		public static void SetFloat(string key, float value) => prefs[key] = value;
 		public static void SetString(string key, string value) => prefs[key] = value;
-		public static bool HasKey(string key) => prefs.ContainsKey(key);
 		public static void DeleteAll() => prefs.Clear();
 	}
 
