@@ -10,6 +10,14 @@ public class CombatTests : SceneTest
 
 	static Image Bar(GameObject enemy) => enemy.GetComponent<EnemyHealth>().HealthBar;
 
+	/// <summary>A wall on the obstacle layer that the enemies' sight checks.</summary>
+	static void Wall(LevelScene level, Vector3 position)
+	{
+		GameObject wall = Build.Child(level.Level1, "Wall", position);
+		wall.layer = 10;
+		Build.Box(wall, new Vector3(0, 1, 0), new Vector3(4, 2, 1));
+	}
+
 	static void Fire(float seconds)
 	{
 		Input.SetMouseButton(0, true);
@@ -184,9 +192,7 @@ public class CombatTests : SceneTest
 	public void AWallHidesThePlayer()
 	{
 		LevelScene level = Level();
-		GameObject wall = Build.Child(level.Level1, "Wall", new Vector3(0, 0, 6));
-		wall.layer = 10;
-		Build.Box(wall, new Vector3(0, 1, 0), new Vector3(4, 2, 1));
+		Wall(level, new Vector3(0, 0, 6));
 		GameObject enemy = level.AddEnemy("Enemy", new Vector3(0, 0, 12), 180);
 		level.Start();
 		Engine.Run(1.5f);
@@ -199,9 +205,7 @@ public class CombatTests : SceneTest
 	public void AnAlertedEnemyChasesWithinItsFollowDistanceAndOtherwiseGoesBackToItsRoute()
 	{
 		LevelScene level = Level();
-		GameObject wall = Build.Child(level.Level1, "Wall", new Vector3(5, 0, 6));
-		wall.layer = 10;
-		Build.Box(wall, new Vector3(0, 1, 0), new Vector3(4, 2, 1));
+		Wall(level, new Vector3(5, 0, 6));
 		GameObject enemy = level.AddEnemy("Enemy", new Vector3(0, 0, 12), 180, new Vector3(0, 0, 12), new Vector3(0, 0, 4));
 		level.Start();
 		Engine.Run(0.8f);
