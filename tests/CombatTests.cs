@@ -18,13 +18,6 @@ public class CombatTests : SceneTest
 		Build.Box(wall, new Vector3(0, 1, 0), new Vector3(4, 2, 1));
 	}
 
-	static void Fire(float seconds)
-	{
-		Input.SetMouseButton(0, true);
-		Engine.Run(seconds);
-		Input.SetMouseButton(0, false);
-	}
-
 	[Fact]
 	public void AimedShotsSpendBulletsAtTheFireRateAndLowerTheEnemysBar()
 	{

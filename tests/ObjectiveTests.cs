@@ -153,8 +153,7 @@ public class ObjectiveTests : SceneTest
 		major.GetComponent<FieldOfView>().MainObjective = objective.gameObject;
 		level.Start();
 		level.AimAtEnemy();
-		Input.SetMouseButton(0, true);
-		Engine.Run(0.4f);
+		Fire(0.4f);
 
 		Assert.Equal(0, major.GetComponent<EnemyHealth>().HealthBar.fillAmount);
 		Assert.Equal(0, objective.MapIcon.transform.childCount);

@@ -34,4 +34,12 @@ public abstract class SceneTest
 		PlayerPrefs.SetInt("WeaponSelectedIndex", weapon);
 		return new LevelScene();
 	}
+
+	/// <summary>Holds the fire button for the given seconds.</summary>
+	protected static void Fire(float seconds)
+	{
+		Input.SetMouseButton(0, true);
+		Engine.Run(seconds);
+		Input.SetMouseButton(0, false);
+	}
 }
