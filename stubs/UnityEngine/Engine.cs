@@ -279,7 +279,8 @@ namespace UnityEngine
 				g.components.Add(part);
 			}
 			foreach (Transform child in source.transform.children) Copy(child.gameObject, g.transform);
-			g.active = parent == null ? false : source.activeSelf;
+			// The root stays inactive until Instantiate has placed it.
+			if (parent != null) g.active = source.activeSelf;
 			return g;
 		}
 
