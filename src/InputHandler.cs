@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Reads the player's input into StateManager: the move axes, aiming and shooting (mouse buttons
-/// or the fire button) and the point the camera looks at.
+/// off a phone, or the fire button) and the point the camera looks at.
 /// </summary>
 public class InputHandler : MonoBehaviour {
 
@@ -24,8 +24,10 @@ public class InputHandler : MonoBehaviour {
 			vertical = Input.GetAxis ("Vertical");
 		}
 
-		states.aiming = Input.GetMouseButton (1) || FireButton.Fire;
-		states.actualShooting = Input.GetMouseButton (0) || FireButton.Fire;
+		// On a phone every touch is reported as mouse button 0, so only the fire button counts there.
+		bool mouse = !PlatformController.MobileRef;
+		states.aiming = (mouse && Input.GetMouseButton (1)) || FireButton.Fire;
+		states.actualShooting = (mouse && Input.GetMouseButton (0)) || FireButton.Fire;
 
 		// The player's own layer is left out, so the look point is never on its back.
 		Transform cam = Camera.main.transform;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Moves the player over the ground relative to the camera, at walkSpeed in walk mode and runSpeed
-/// otherwise, turned the way it moves unless it aims.
+/// otherwise, turned the way it moves, or toward the look point while it aims.
 /// </summary>
 public class PlayerMovement : MonoBehaviour {
 
@@ -30,7 +30,12 @@ public class PlayerMovement : MonoBehaviour {
 		float speed = states.walk ? walkSpeed : runSpeed;
 		transform.position += direction * speed * Time.deltaTime;
 
-		if (direction.magnitude > 0 && !states.aiming)
+		// While aiming the body faces the look point, as the shots leave from the weapon it holds.
+		Vector3 aim = states.lookHitPosition - transform.position;
+		aim.y = 0;
+		if (states.aiming && aim.magnitude > 0)
+			transform.rotation = Quaternion.LookRotation (aim);
+		else if (direction.magnitude > 0 && !states.aiming)
 			transform.rotation = Quaternion.LookRotation (direction);
 	}
 }

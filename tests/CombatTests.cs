@@ -45,6 +45,32 @@ public class CombatTests : SceneTest
 	}
 
 	[Fact]
+	public void TheBodyTurnsToTheAimSoAnEnemyBehindIsHit()
+	{
+		LevelScene level = Level();
+		GameObject enemy = level.AddEnemy("Enemy", new Vector3(1, 0, -14));
+		level.Start();
+		level.AimAtEnemy();
+		Fire(0.3f);
+		Assert.True(Bar(enemy).fillAmount < 1);
+	}
+
+	[Fact]
+	public void OnAPhoneATouchIsNotAShotButTheFireButtonIs()
+	{
+		LevelScene level = Level();
+		PlatformController platform = level.Managers.AddComponent<PlatformController>();
+		platform.Mobile = true;
+		platform.MobileControles = new Transform[0];
+		level.Start();
+		Fire(0.3f);
+		Assert.Equal("50/150", level.AmmoText.text);
+		FireButton.Fire = true;
+		Engine.Run(0.3f);
+		Assert.Equal("48/150", level.AmmoText.text);
+	}
+
+	[Fact]
 	public void AHeadShotEmptiesTheBarAtOnce()
 	{
 		LevelScene level = Level();

@@ -22,6 +22,7 @@ public abstract class SceneTest
 		LookTarget.currentName = null;
 		LookTarget.MakeItChild = true;
 		FireButton.Fire = false;
+		PlatformController.MobileRef = false;
 		CharacterAudioManager.RunningSound = false;
 	}
 
