@@ -181,6 +181,8 @@ public class LevelScene
 		for (int i = 0; i < WeaponIDs.Length; i++) weapons.Weapons.Add(Weapon(holder, WeaponIDs[i], magazines[i], 0.1f + 0.02f * i));
 		weapons.unarmed = Build.Child<WeaponReferenceBase>(holder, "Unarmed");
 		weapons.unarmed.weaponID = "Unarmed";
+		weapons.unarmed.weaponModel = Build.Child(weapons.unarmed.gameObject, "Model");
+		weapons.unarmed.ikHolder = Build.Child(weapons.unarmed.gameObject, "IK");
 		player.AddComponent<ItemPickupBehaviour>();
 		player.AddComponent<TimeManager>();
 		LookTarget lookTarget = player.AddComponent<LookTarget>();

@@ -102,18 +102,23 @@ public class HandleShooting : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The end of a stealth kill: the kill counts and nobody is alerted.
+	/// The end of a stealth kill: the kill counts and nobody is alerted. The body leaves the Enemy
+	/// tag and layer 9, as a shot one does, so no comrade takes it for a living one.
 	/// </summary>
 	public void StealthKillFunc (GameObject enemy) {
 		enemy.GetComponent<EnemyHealth> ().HealthBar.fillAmount = 0;
+		enemy.tag = "Untagged";
+		enemy.layer = 0;
 		CountKill (enemy);
 	}
 
 	/// <summary>
-	/// Counts toward EnemyCount's kill-all objective, and completes the objective of a major.
+	/// Counts toward EnemyCount's kill-all objective and the legacy Victory count, and completes
+	/// the objective of a major.
 	/// </summary>
 	void CountKill (GameObject enemy) {
 		EnemyCount.Instance.Counter--;
+		Victory.HowManyEnemies--;
 		if (EnemyCount.Instance.Counter == 0 && EnemyCount.Instance.KillAllEnemies)
 			EnemyCount.Instance.ActiveObjectivePanel ();
 

@@ -63,6 +63,55 @@ public class ObjectiveTests : SceneTest
 		Assert.True(level.Weapons.ReturnCurrentWeapon().weaponModel.activeSelf);
 	}
 
+	[Fact]
+	public void ABareHandedTakedownLeavesABodyThatNoComradeReadsAndTheLastShotCompletesTheObjective()
+	{
+		LevelScene level = Level();
+		GameObject enemy = level.AddEnemy("Enemy", new Vector3(0, 0, 4));
+		GameObject lookout = level.AddEnemy("Lookout", new Vector3(8, 0, 12), 45);
+		level.Start();
+		Input.SetKey(KeyCode.H, true);
+		Engine.Step();
+		Input.SetKey(KeyCode.H, false);
+		level.Buttons.StealthKillButton();
+		Engine.Run(11.2f);
+		Assert.Equal(1, level.EnemyCount.Counter);
+
+		lookout.transform.rotation = Quaternion.Euler(0, 225, 0);
+		Engine.Run(1);
+		Assert.True(lookout.GetComponent<FieldOfView>().EnemySeesThePlayerStatic);
+		Input.SetKey(KeyCode.H, true);
+		Engine.Step();
+		Input.SetKey(KeyCode.H, false);
+		level.AimAtEnemy();
+		Fire(1);
+		Assert.True(level.KillAllObjective.transform.GetChild(0).gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheLegacyVictoryCountFallsWithAKillAndLoadsLevelCompleteAfterTheLast()
+	{
+		LevelScene level = Level();
+		level.AddEnemy("Enemy", new Vector3(0, 0, 4));
+		level.Start();
+		Engine.Step();
+		GameObject screen = Build.Root("Victory");
+		screen.AddComponent<GUIText>();
+		screen.AddComponent<Victory>();
+		screen.SetActive(true);
+		Engine.Step();
+		Assert.Equal("Enemies Left: 1", screen.GetComponent<GUIText>().text);
+
+		string loaded = null;
+		Engine.LevelLoaded += name => loaded = name;
+		level.Buttons.StealthKillButton();
+		Engine.Run(11.2f);
+		Assert.Equal("Enemies Left: 0", screen.GetComponent<GUIText>().text);
+		Assert.Null(loaded);
+		Engine.Run(2.6f);
+		Assert.Equal("LevelComplete", loaded);
+	}
+
 	static bool Done(LevelScene level, int checkpoint) =>
 		level.CheckpointObjectives[checkpoint].transform.GetChild(0).gameObject.activeSelf;
 
