@@ -31,11 +31,12 @@ public class PlayerMovement : MonoBehaviour {
 		transform.position += direction * speed * Time.deltaTime;
 
 		// While aiming the body faces the look point, as the shots leave from the weapon it holds.
-		Vector3 aim = states.lookHitPosition - transform.position;
-		aim.y = 0;
-		if (states.aiming && aim.magnitude > 0)
-			transform.rotation = Quaternion.LookRotation (aim);
-		else if (direction.magnitude > 0 && !states.aiming)
+		if (states.aiming) {
+			Vector3 aim = states.lookHitPosition - transform.position;
+			aim.y = 0;
+			if (aim.magnitude > 0)
+				transform.rotation = Quaternion.LookRotation (aim);
+		} else if (direction.magnitude > 0)
 			transform.rotation = Quaternion.LookRotation (direction);
 	}
 }
