@@ -50,9 +50,7 @@ public class ObjectiveTests : SceneTest
 		level.AddEnemy("Watcher", new Vector3(6, 0, 10), 225);
 		level.Start();
 		Engine.Step();
-		Input.SetKey(KeyCode.Space, true);
-		Engine.Step();
-		Input.SetKey(KeyCode.Space, false);
+		Press(KeyCode.Space);
 		Assert.True(level.Stealth.Stealthkill);
 
 		Engine.Run(0.8f);
@@ -70,9 +68,7 @@ public class ObjectiveTests : SceneTest
 		GameObject enemy = level.AddEnemy("Enemy", new Vector3(0, 0, 4));
 		GameObject lookout = level.AddEnemy("Lookout", new Vector3(8, 0, 12), 45);
 		level.Start();
-		Input.SetKey(KeyCode.H, true);
-		Engine.Step();
-		Input.SetKey(KeyCode.H, false);
+		Press(KeyCode.H);
 		level.Buttons.StealthKillButton();
 		Engine.Run(11.2f);
 		Assert.Equal(1, level.EnemyCount.Counter);
@@ -80,9 +76,7 @@ public class ObjectiveTests : SceneTest
 		lookout.transform.rotation = Quaternion.Euler(0, 225, 0);
 		Engine.Run(1);
 		Assert.True(lookout.GetComponent<FieldOfView>().EnemySeesThePlayerStatic);
-		Input.SetKey(KeyCode.H, true);
-		Engine.Step();
-		Input.SetKey(KeyCode.H, false);
+		Press(KeyCode.H);
 		level.AimAtEnemy();
 		Fire(1);
 		Assert.True(level.KillAllObjective.transform.GetChild(0).gameObject.activeSelf);

@@ -124,9 +124,7 @@ public class PlayerTests : SceneTest
 		Engine.Step();
 		Assert.Equal("MG-42", level.Weapons.ReturnCurrentWeapon().weaponID);
 
-		Input.SetKey(KeyCode.H, true);
-		Engine.Step();
-		Input.SetKey(KeyCode.H, false);
+		Press(KeyCode.H);
 		Engine.Step();
 		Assert.Equal("Unarmed", level.Weapons.ReturnCurrentWeapon().weaponID);
 		Assert.True(StateManager.Instance.meleeWeapon);

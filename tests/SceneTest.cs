@@ -36,6 +36,14 @@ public abstract class SceneTest
 		return new LevelScene();
 	}
 
+	/// <summary>Presses a key for one frame.</summary>
+	protected static void Press(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		Engine.Step();
+		Input.SetKey(key, false);
+	}
+
 	/// <summary>Holds the fire button for the given seconds.</summary>
 	protected static void Fire(float seconds)
 	{
