@@ -48,10 +48,14 @@ public class AlertOtherEnemy : MonoBehaviour {
 			// Allies on layer 9 are alerted only if this guard itself currently sees the player.
 			if (target.transform.gameObject.layer == 9 && GetComponent<FieldOfView>().EnemySeesThePlayerStatic) {
 
-				target.GetComponent<FieldOfView> ().EnemySeesThePlayerStatic = true;
+				if (target.GetComponent<FieldOfView> () != null) {
+					target.GetComponent<FieldOfView> ().EnemySeesThePlayerStatic = true;
+				}
 
 
-				target.GetComponent<MineBotAI> ().enabled = true;
+				if (target.GetComponent<MineBotAI> () != null) {
+					target.GetComponent<MineBotAI> ().enabled = true;
+				}
 
 			}
 	}
@@ -83,7 +87,7 @@ public class AlertOtherEnemy : MonoBehaviour {
 		
 		}
 
-		int num = Random.Range (0, 2);
+		int num = Random.Range (0, 3);
 
 		if (num == 0) {
 			transform.GetComponentInChildren<Animation> ().Play ("death_from_back_headshot");

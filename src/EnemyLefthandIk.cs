@@ -16,7 +16,6 @@ public class EnemyLefthandIk : MonoBehaviour {
 
 
 
-		OnAnimatorIK();
 
 
 	}

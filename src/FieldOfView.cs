@@ -203,7 +203,7 @@ public class FieldOfView : MonoBehaviour
 						}
 						else
 						{
-							if(GetComponent<PathFollow>().PathFolder != null)
+							if(GetComponent<PathFollow>() != null && GetComponent<PathFollow>().PathFolder != null)
 							{
 								EnemySeesThePlayerStatic = false;
 
@@ -268,9 +268,15 @@ public class FieldOfView : MonoBehaviour
 						GetComponent<MineBotAI>().target = PlayerRef.transform; 
 					}
 					
-					target.GetComponent<FieldOfView>().EnemySeesThePlayerStatic = true;
+					if(target.GetComponent<FieldOfView>() != null)
+					{
+						target.GetComponent<FieldOfView>().EnemySeesThePlayerStatic = true;
+					}
 					
-					target.GetComponent<PathFollow>().enabled = false;
+					if(target.GetComponent<PathFollow>() != null)
+					{
+						target.GetComponent<PathFollow>().enabled = false;
+					}
 					
 					if(GetComponent<MineBotAI>() != null){
 						
@@ -308,9 +314,12 @@ public class FieldOfView : MonoBehaviour
 
 						EnemySeesThePlayerStatic = true;
 						
-						GetComponent<MineBotAI>().target = PlayerRef.transform;
-						
-						GetComponent<MineBotAI>().canMove = false;
+						if(GetComponent<MineBotAI>() != null)
+						{
+							GetComponent<MineBotAI>().target = PlayerRef.transform;
+							
+							GetComponent<MineBotAI>().canMove = false;
+						}
 
 						GoTowardsPlayer = false;
 

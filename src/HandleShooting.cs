@@ -95,7 +95,8 @@ public class HandleShooting : MonoBehaviour {
 			AlertOtherEnemy alertOtherEnemy = enemy.GetComponent<AlertOtherEnemy> ();
 			alertOtherEnemy.enabled = true;
 			alertOtherEnemy.MoveTowardsPlayer ();
-			enemy.GetComponent<MineBotAI> ().enabled = false;
+			if (enemy.GetComponent<MineBotAI> () != null)
+				enemy.GetComponent<MineBotAI> ().enabled = false;
 			StealthKill.Instance.RemoveKilledEnemeyFromTheList (enemy);
 			CountKill (enemy);
 		}

@@ -59,9 +59,10 @@ public class MovementTowardsDiedSoldier : MonoBehaviour {
 					{
 						GetComponentInChildren<Animator>().Play ("Horse_Idle");
 					}
-
-					Invoke ("FollowPath", 4);
 				}
+
+				Invoke ("FollowPath", 4);
+				Once = false;
 			}
 		}
 	}

@@ -37,7 +37,7 @@ public class PathFollow : MonoBehaviour {
 			PathFolder = null;
 		}
 
-		if(!Movement)
+		if(!Movement && GetComponentInChildren<Animation>() != null)
 		{
 			GetComponentInChildren<Animation>().Play("idle");
 		}

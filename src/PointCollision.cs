@@ -38,9 +38,10 @@ public class PointCollision : MonoBehaviour {
 	/// </summary>
 	public void BulletHitObjective() {
 		MapIcon.transform.GetChild (0).GetComponent<bl_MiniMapItem> ().DestroyItem (true);
-		// Index is static and shared by all points. Every completed point advances it by one.
+		// Index is static and shared by all points. Every completed point advances it by one; past
+		// the last point there is no next one to show.
 		PointsCollection.Index++;
-		if (ForKillingMajor_RefofParent.transform.childCount > 0) {
+		if (ForKillingMajor_RefofParent.transform.childCount > 0 && PointsCollection.Index < ForKillingMajor_RefofParent.transform.GetComponent<PointsCollection>().Points.Length) {
 			ForKillingMajor_RefofParent.transform.GetComponent<PointsCollection>().Points[PointsCollection.Index].gameObject.SetActive (true);
 			PointsCollection.Object = ForKillingMajor_RefofParent.transform.GetComponent<PointsCollection>().Points[PointsCollection.Index];
 		}

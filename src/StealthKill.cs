@@ -53,8 +53,8 @@ public class StealthKill : MonoBehaviour
     {
         for (int i = 0; i < EnemyStealthTarget.Count; i++)
         {
-            // Aims at the EnemyBack's parent. The ray cast on Space reuses this vector, so after
-            // the loop it points at the last target in the list.
+            // Aims at the EnemyBack's parent. The ray cast on Space reuses this vector, pointed
+            // again at the selected target below.
             direction = (EnemyStealthTarget[i].transform.parent.transform.position - transform.position);
             float Angle = Vector3.Angle(transform.parent.forward, direction.normalized);
 
@@ -69,6 +69,7 @@ public class StealthKill : MonoBehaviour
 
         if (RunUpdate && EnemyPosition != null)
         {
+            direction = (EnemyPosition.transform.parent.transform.position - transform.position);
             // A negative dot means the player is behind the enemy. Example: enemy faces +z and the
             // player is one unit back, so (0,0,-1)·(0,0,1) = -1.
             Vector3 calculatingEnemyDirection = transform.position - EnemyPosition.transform.position;
@@ -316,14 +317,17 @@ public class StealthKill : MonoBehaviour
     }
 
     /// <summary>
-    /// Aborts a takedown. EnemyPosition is cleared last, so the delayed field-of-view removal falls
-    /// back to EnemyAddress.
+    /// Aborts a takedown and hands the player's input back. The delayed field-of-view removal acts
+    /// on EnemyAddress, the enemy reached, not on a target selected after the abort.
     /// </summary>
     public void DeactiveStealth()
     {
         ActiveStealthButton = true;
         CancelInvoke("PlayerAnimation");
         CancelInvoke("EnemyAnimation");
+        CancelInvoke("ActiveWeapon");
+        CancelInvoke("DisableEnemyGun");
+        InputHandling = false;
         transform.parent.GetComponent<Animator>().Play("Locomotion Rifle");
         for (int i = 0; i < Instance.DisableButtonsDuringStealthKill.Length; i++)
         { Instance.DisableButtonsDuringStealthKill[i].gameObject.SetActive(true); }
@@ -340,15 +344,15 @@ public class StealthKill : MonoBehaviour
 
     private void EnemyFieldOfViewDisable()
     {
-        // EnemyAddress is set on arrival, which covers the case where EnemyPosition was cleared in
-        // the meantime.
-        if (EnemyPosition)
-        {
-            Destroy(EnemyPosition.transform.parent.GetComponent<FieldOfView>());
-        }
-        else if (EnemyAddress)
+        // EnemyAddress is set on arrival and comes first, so after an abort at the enemy a target
+        // selected since is left alone.
+        if (EnemyAddress)
         {
             Destroy(EnemyAddress.transform.parent.GetComponent<FieldOfView>());
+        }
+        else if (EnemyPosition)
+        {
+            Destroy(EnemyPosition.transform.parent.GetComponent<FieldOfView>());
         }
         for (int i = 0; i < EnableGameObjectDuringStealthKill.Length; i++)
         { EnableGameObjectDuringStealthKill[i].gameObject.SetActive(false); }

@@ -156,7 +156,7 @@ public class CombatTests : SceneTest
 		Assert.Null(first.GetComponent<FieldOfView>());
 		Assert.Null(first.GetComponent<AlertOtherEnemy>());
 		Animation clips = first.GetComponentInChildren<Animation>();
-		Assert.True(clips.IsPlaying("death_from_back_headshot") || clips.IsPlaying("death_from_front_headshot"));
+		Assert.True(clips.IsPlaying("death_from_back_headshot") || clips.IsPlaying("death_from_front_headshot") || clips.IsPlaying("death_from_the_back"));
 		Assert.Equal(1, level.EnemyCount.Counter);
 
 		level.AimAtEnemy();
@@ -205,6 +205,28 @@ public class CombatTests : SceneTest
 		Assert.Equal(0.95f, level.Health.HealthBar.fillAmount, 3);
 		Assert.Equal(stopped, enemy.transform.position);
 		Assert.True(enemy.GetComponent<AudioSource>().isPlaying);
+	}
+
+	[Fact]
+	public void AGuardWithoutAChaseAIAndOneWithoutAPatrolSeeAlertAndHoldWhenThePlayerIsFar()
+	{
+		LevelScene level = Level();
+		GameObject guard = level.AddEnemy("Guard", new Vector3(0, 0, 12), 180);
+		GameObject post = level.AddEnemy("Post", new Vector3(3, 0, 12), 180);
+		Object.Destroy(guard.GetComponent<MineBotAI>());
+		Object.Destroy(post.GetComponent<PathFollow>());
+		level.Start();
+		Engine.Run(1.5f);
+		Assert.True(guard.GetComponent<FieldOfView>().EnemySeesThePlayerStatic);
+		Assert.True(post.GetComponent<FieldOfView>().EnemySeesThePlayerStatic);
+
+		level.AimAtEnemy();
+		Fire(0.4f);
+		Assert.Equal("Untagged", guard.tag);
+		level.Player.transform.position = new Vector3(0, 0, -60);
+		Engine.Run(1.5f);
+		Assert.True(post.GetComponent<FieldOfView>().EnemySeesThePlayerStatic);
+		Assert.False(post.GetComponent<FieldOfView>().GoTowardsOriginalPosition);
 	}
 
 	[Fact]
@@ -264,5 +286,9 @@ public class CombatTests : SceneTest
 		Engine.Run(4);
 		Assert.False(run.enabled);
 		Assert.True(soldier.GetComponent<PathFollow>().enabled);
+
+		soldier.GetComponent<PathFollow>().enabled = false;
+		Engine.Run(1);
+		Assert.False(soldier.GetComponent<PathFollow>().enabled);
 	}
 }

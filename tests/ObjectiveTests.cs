@@ -62,6 +62,43 @@ public class ObjectiveTests : SceneTest
 	}
 
 	[Fact]
+	public void AnAbortAfterTheEnemyIsStrippedHandsBackTheInputAndLeavesTheNextEnemyAlone()
+	{
+		LevelScene level = Level();
+		GameObject enemy = level.AddEnemy("Enemy", new Vector3(0, 0, 4));
+		GameObject next = level.AddEnemy("Next", new Vector3(12, 0, 4));
+		GameObject watcher = level.AddEnemy("Watcher", new Vector3(-15, 0, 10));
+		level.Start();
+		Engine.Step();
+		level.Buttons.StealthKillButton();
+		for (int frame = 0; frame < 500 && enemy.GetComponent<AlertOtherEnemy>() != null; frame++) Engine.Step();
+		Assert.Null(enemy.GetComponent<MineBotAI>());
+		watcher.transform.rotation = Quaternion.Euler(0, 115, 0);
+		for (int frame = 0; frame < 50 && level.Stealth.Stealthkill; frame++) Engine.Step();
+		Assert.False(level.Stealth.InputHandling);
+
+		watcher.SetActive(false);
+		level.Player.transform.position = new Vector3(12, 0, 2.8f);
+		Engine.Run(8);
+		Assert.Equal(3, level.EnemyCount.Counter);
+		Assert.Equal("Enemy", next.tag);
+		Assert.NotNull(next.GetComponent<FieldOfView>());
+	}
+
+	[Fact]
+	public void TheTakedownRayChecksTheSelectedEnemyNotAnotherBackInReach()
+	{
+		LevelScene level = Level();
+		level.AddEnemy("Enemy", new Vector3(0, 0, 4));
+		level.AddEnemy("Beside", new Vector3(2.5f, 0, 0), 90);
+		Build.Box(Build.Child(level.Level1, "Crate", new Vector3(0.8f, 0, 0)), new Vector3(0, 1, 0), new Vector3(0.2f, 2, 4));
+		level.Start();
+		Engine.Step();
+		Press(KeyCode.Space);
+		Assert.True(level.Stealth.Stealthkill);
+	}
+
+	[Fact]
 	public void ABareHandedTakedownLeavesABodyThatNoComradeReadsAndTheLastShotCompletesTheObjective()
 	{
 		LevelScene level = Level();
@@ -194,6 +231,9 @@ public class ObjectiveTests : SceneTest
 		PointCollision objective = level.Checkpoints[0].GetComponent<PointCollision>();
 		objective.ForKillingMajor_RefofParent = route.gameObject;
 		major.GetComponent<FieldOfView>().MainObjective = objective.gameObject;
+		GameObject lastMajor = level.AddEnemy("LastMajor", new Vector3(4, 0, 12));
+		level.Checkpoints[1].GetComponent<PointCollision>().ForKillingMajor_RefofParent = route.gameObject;
+		lastMajor.GetComponent<FieldOfView>().MainObjective = level.Checkpoints[1];
 		level.Start();
 		level.AimAtEnemy();
 		Fire(0.4f);
@@ -205,6 +245,11 @@ public class ObjectiveTests : SceneTest
 		Assert.True(Done(level, 0));
 		Assert.Null(objective.GetComponent<ParticleSystem>());
 		Assert.True(level.ObjectivePanel.activeSelf);
+
+		level.AimAtEnemy();
+		Fire(0.4f);
+		Assert.Equal(2, PointsCollection.Index);
+		Assert.True(Done(level, 1));
 	}
 
 	[Fact]
