@@ -133,7 +133,6 @@ public GameObject PlayerWeaponHolder;
 		SoundEffectsHelper.Instance.ButtonClickSoundEffect ();
 		WeaponInfo.Up = false;
 		WeaponInfo.Down = false;
-		SoundEffectsHelper.Instance.ButtonClickSoundEffect ();
 		if (CounterForWeapon < 4)
 			CounterForWeapon++;
 		else
@@ -234,7 +233,6 @@ public GameObject PlayerWeaponHolder;
 		SoundEffectsHelper.Instance.ButtonClickSoundEffect ();
 		WeaponInfo.Up = false;
 		WeaponInfo.Down = false;
-		SoundEffectsHelper.Instance.ButtonClickSoundEffect ();
 		if (CounterForWeapon > 0)
 			CounterForWeapon--;
 		else

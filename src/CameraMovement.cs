@@ -14,8 +14,8 @@ public class CameraMovement : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (TargetPositionAccordintToMous.Computer) {
-			// Both axes must be non-zero. Moving along one axis alone leaves CameraIsMoving false.
-			if (VJ.Horizontal() != 0 && VJ.Vertical() != 0 ) {
+			// Either axis moves the camera.
+			if (VJ.Horizontal() != 0 || VJ.Vertical() != 0 ) {
 				CameraIsMoving = true;
 			} else { 
 				CameraIsMoving = false;

@@ -50,10 +50,14 @@ public class CursorAndEnemyHealthEnable : MonoBehaviour {
 
 
 					// Aiming back at the same enemy cancels its pending hide, so the bar stays
-					// visible.
+					// visible. Aiming at another enemy hides the last one's bar now, as the pending
+					// hide would read the new Target.
 					if (PrevTarget != null) {
 						if (PrevTarget ==Target) {
 							CancelInvoke ("DisableTarget");
+						} else {
+							CancelInvoke ("DisableTarget");
+							PrevTarget.transform.GetComponent<EnemyHealth> ().HealthBar.transform.parent.gameObject.SetActive (false);
 						}
 					}
 

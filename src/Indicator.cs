@@ -76,10 +76,13 @@ public class Indicator : MonoBehaviour {
         // each side, while xpos and ypos keep the uncentred values.
         screenpos -= screenCenter;
 
-        // Behind the camera the projection is mirrored, so it is flipped to point the right way.
+        // Behind the camera the projection is mirrored, so it is flipped to point the right way,
+        // and so are xpos and ypos.
         if (screenpos.z < 0)
         {
             screenpos *= -1;
+            xpos = screenCenter.x + screenpos.x;
+            ypos = screenCenter.y + screenpos.y;
         }
 
         if (screenpos.x > Screen.width / 2)

@@ -123,11 +123,11 @@ public class TargetPositionAccordintToMous : MonoBehaviour {
       foreach(Touch touch in Input.touches)
 			{
 				
-				// Only the second tap of a double tap selects anything.
-				if(touch.tapCount==2){
+				// Only the second tap of a double tap selects anything, once, where it lands.
+				if(touch.tapCount==2 && touch.phase==TouchPhase.Began){
 					
 						transform.rotation=Quaternion.identity;
-              Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+              Ray ray = Camera.main.ScreenPointToRay(touch.position);
              StartCoroutine(ScallingAnimation());
           RaycastHit hit;
             if (Physics.Raycast(ray, out hit, 100))

@@ -102,7 +102,7 @@ public class WeaponManager : MonoBehaviour
     {
         if (Input.GetKeyUp(KeyCode.Q) || CnControls.CnInputManager.GetButtonDown("Switch"))
         {
-            // The latch reopens only 0.2 s after the Switch button is released. See SwitchButton.
+            // The latch reopens 0.2 s after the Switch button or Q is released. See SwitchButton.
             if (switchWeapon == true)
             {
                 // Cycles through carried weapons. With 2 weapons the counter goes 0, 1, 0.
@@ -156,7 +156,7 @@ public class WeaponManager : MonoBehaviour
         }
         //*********PC Control*************
 
-        if (CnControls.CnInputManager.GetButtonUp("Switch"))
+        if (CnControls.CnInputManager.GetButtonUp("Switch") || Input.GetKeyUp(KeyCode.Q))
         {
             Invoke("SwitchButton", 0.2f);
         }
@@ -214,38 +214,39 @@ public class WeaponManager : MonoBehaviour
 
         SwitchWeaponWithTargetWeapon(tw);
         weaponIndex = desiredIndex;
+        int weaponSlot = Weapons.IndexOf(tw);
 
-        // Offsets are keyed by position in AvailableWeapons, not by weapon. Position 4 leaves the
-        // previous offset unchanged.
-        if (weaponIndex == 0)
+        // Offsets are keyed by the weapon's place in Weapons. The Shotgun, 4, leaves the previous
+        // offset unchanged.
+        if (weaponSlot == 0)
         {
             print("1-Colt");
             CameraHolderForWeaponOffset.GetComponent<FreeCameraLook>().OffSetQuat.x = .02f;
             CameraHolderForWeaponOffset.GetComponent<FreeCameraLook>().OffSetQuat.y = -.2f;
         }
-        else if (weaponIndex == 1)
+        else if (weaponSlot == 1)
         {
             print("2-AK-47");
             CameraHolderForWeaponOffset.GetComponent<FreeCameraLook>().OffSetQuat.x = .02f;
             CameraHolderForWeaponOffset.GetComponent<FreeCameraLook>().OffSetQuat.y = -.04f;
         }
-        else if (weaponIndex == 2)
+        else if (weaponSlot == 2)
         {
             print("3-UMP");
             CameraHolderForWeaponOffset.GetComponent<FreeCameraLook>().OffSetQuat.x = .01f;
             CameraHolderForWeaponOffset.GetComponent<FreeCameraLook>().OffSetQuat.y = -.04f;
         }
-        else if (weaponIndex == 3)
+        else if (weaponSlot == 3)
         {
             print("4-MG-42");
             CameraHolderForWeaponOffset.GetComponent<FreeCameraLook>().OffSetQuat.x = .02f;
             CameraHolderForWeaponOffset.GetComponent<FreeCameraLook>().OffSetQuat.y = -.2f;
         }
-        else if (weaponIndex == 4)
+        else if (weaponSlot == 4)
         {
             print("5-Shotgun");
         }
-        else if (weaponIndex == 5)
+        else if (weaponSlot == 5)
         {
             CameraHolderForWeaponOffset.GetComponent<FreeCameraLook>().OffSetQuat.x = .02f;
             CameraHolderForWeaponOffset.GetComponent<FreeCameraLook>().OffSetQuat.y = -.04f;

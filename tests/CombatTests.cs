@@ -45,6 +45,24 @@ public class CombatTests : SceneTest
 	}
 
 	[Fact]
+	public void AimingFromOneEnemyToTheNextMovesTheHealthBarWithTheAim()
+	{
+		LevelScene level = Level();
+		GameObject first = level.AddEnemy("First", new Vector3(0, 0, 12));
+		GameObject second = level.AddEnemy("Second", new Vector3(1.5f, 0, 12));
+		level.Start();
+		level.AimAtEnemy();
+		Assert.True(Bar(first).transform.parent.gameObject.activeSelf);
+
+		Input.SetAxis("Mouse X", 0.5f);
+		for (int frame = 0; frame < 100 && !Bar(second).transform.parent.gameObject.activeSelf; frame++) Engine.Step();
+		Input.SetAxis("Mouse X", 0);
+		Engine.Run(0.3f);
+		Assert.False(Bar(first).transform.parent.gameObject.activeSelf);
+		Assert.True(Bar(second).transform.parent.gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void TheBodyTurnsToTheAimSoAnEnemyBehindIsHit()
 	{
 		LevelScene level = Level();

@@ -93,6 +93,10 @@ public class HudTests : SceneTest
 		Assert.Equal(590, pinned.y);
 		Assert.Equal(244, pinned.x, 0);
 		Assert.Equal(90, indicator.OffScreenSprite.rectTransform.eulerAngles.z, 1);
+
+		target.transform.position = new Vector3(-3, 0, -10);
+		Engine.Step();
+		Assert.Equal(244, indicator.OffScreenSprite.rectTransform.position.x, 0);
 	}
 
 	[Fact]
@@ -186,7 +190,7 @@ public class HudTests : SceneTest
 		stick.OnPointerDown(new UnityEngine.EventSystems.PointerEventData { position = new Vector2(800, 100) });
 		Engine.Step();
 		Assert.Equal(1, stick.Horizontal());
-		Assert.False(CameraMovement.CameraIsMoving);
+		Assert.True(CameraMovement.CameraIsMoving);
 		Assert.Equal(4, camera.transform.position.x, 3);
 		stick.OnDrag(new UnityEngine.EventSystems.PointerEventData { position = new Vector2(725, 125) });
 		Engine.Step();

@@ -134,6 +134,22 @@ public class PlayerTests : SceneTest
 	}
 
 	[Fact]
+	public void TheQKeySwitchesAtEachPressAndEachWeaponTakesItsOwnAimOffset()
+	{
+		LevelScene level = Level(weapon: 3);
+		level.Start();
+		Engine.Step();
+		Press(KeyCode.Q);
+		Engine.Run(0.3f);
+		Assert.Equal("COLT", level.Weapons.ReturnCurrentWeapon().weaponID);
+		Assert.Equal(-0.2f, FreeCameraLook.instance.OffSetQuat.y);
+
+		Press(KeyCode.Q);
+		Engine.Step();
+		Assert.Equal("MG-42", level.Weapons.ReturnCurrentWeapon().weaponID);
+	}
+
+	[Fact]
 	public void DyingStopsThePlayerAndShowsGameOverTwoSecondsLater()
 	{
 		LevelScene level = Level();

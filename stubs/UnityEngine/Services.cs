@@ -31,9 +31,13 @@ namespace UnityEngine
 
 	public enum KeyCode { None, Space, Escape, H, Q }
 
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
 	public struct Touch
 	{
 		public int tapCount;
+		public TouchPhase phase;
+		public Vector2 position;
 	}
 
 	public static class Input
