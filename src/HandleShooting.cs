@@ -92,9 +92,12 @@ public class HandleShooting : MonoBehaviour {
 
 		if (enemyHealth.HealthBar.fillAmount <= 0) {
 			print ("KILLED " + enemy.name);
+			// A takedown that was aborted after its start has already removed AlertOtherEnemy.
 			AlertOtherEnemy alertOtherEnemy = enemy.GetComponent<AlertOtherEnemy> ();
-			alertOtherEnemy.enabled = true;
-			alertOtherEnemy.MoveTowardsPlayer ();
+			if (alertOtherEnemy != null) {
+				alertOtherEnemy.enabled = true;
+				alertOtherEnemy.MoveTowardsPlayer ();
+			}
 			if (enemy.GetComponent<MineBotAI> () != null)
 				enemy.GetComponent<MineBotAI> ().enabled = false;
 			StealthKill.Instance.RemoveKilledEnemeyFromTheList (enemy);

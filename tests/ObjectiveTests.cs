@@ -62,7 +62,7 @@ public class ObjectiveTests : SceneTest
 	}
 
 	[Fact]
-	public void AnAbortAfterTheEnemyIsStrippedHandsBackTheInputAndLeavesTheNextEnemyAlone()
+	public void AnAbortAfterTheStripHandsBackTheInputLeavesTheNextEnemyAloneAndTheStrippedOneCanBeShot()
 	{
 		LevelScene level = Level();
 		GameObject enemy = level.AddEnemy("Enemy", new Vector3(0, 0, 4));
@@ -83,6 +83,11 @@ public class ObjectiveTests : SceneTest
 		Assert.Equal(3, level.EnemyCount.Counter);
 		Assert.Equal("Enemy", next.tag);
 		Assert.NotNull(next.GetComponent<FieldOfView>());
+
+		level.Player.transform.position = new Vector3(0, 0, -4);
+		level.AimAtEnemy();
+		Fire(1);
+		Assert.Equal(2, level.EnemyCount.Counter);
 	}
 
 	[Fact]
