@@ -18,7 +18,7 @@ public class ButtonScript : MonoBehaviour {
 	public static ButtonScript Instance;
 	void Awake(){
 		// The most recent instance to wake replaces any earlier one.
-		Instance = (ButtonScript)this;		
+		Instance = this;		
 		// Time.timeScale carries over between scenes, so a scene entered from the pause menu would
 		// otherwise start frozen.
 		Time.timeScale = 1.0f;		

@@ -91,10 +91,7 @@ public class CursorAndEnemyHealthEnable : MonoBehaviour {
 	{
 		for (int i = 0; i < Cursor.transform.childCount; i++)
 		{
-			Color col = Cursor.transform.GetChild (i).GetComponent<Image> ().color;
-			col = Color.red;
-
-			Cursor.transform.GetChild (i).GetComponent<Image> ().color = col;
+			Cursor.transform.GetChild (i).GetComponent<Image> ().color = Color.red;
 		}
 	}
 
@@ -102,10 +99,7 @@ public class CursorAndEnemyHealthEnable : MonoBehaviour {
 	{
 		for (int i = 0; i < Cursor.transform.childCount; i++)
 		{
-			Color col = Cursor.transform.GetChild (i).GetComponent<Image> ().color;
-			col = Color.white;
-
-			Cursor.transform.GetChild (i).GetComponent<Image> ().color = col;
+			Cursor.transform.GetChild (i).GetComponent<Image> ().color = Color.white;
 		}
 	}
 

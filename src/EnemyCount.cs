@@ -12,7 +12,6 @@ public class EnemyCount : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Instance = this;
-		Counter = 0;
 
 		// Counter starts at the number of direct children of this object.
 		Counter = transform.childCount;

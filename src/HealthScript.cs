@@ -11,8 +11,6 @@ public class HealthScript : MonoBehaviour {
 	/// </summary>
 	void Awake()
 	{
-		Hearts = null;
-		
 		HeartIndex = -1;
 
 		Hearts = new Transform[3];
@@ -20,7 +18,7 @@ public class HealthScript : MonoBehaviour {
 		int j = 0;
 		foreach(Transform item in this.transform)
 		{
-			Hearts[j]	= item.transform; 
+			Hearts[j]	= item; 
 			j++;
 		}
 

@@ -46,8 +46,6 @@ public class Indicator : MonoBehaviour {
 
                 OnScreenSprite.gameObject.SetActive(true);
                 OffScreenSprite.gameObject.SetActive(false);
-                int index = objects.IndexOf(target);
-
                 OnScreenSprite.rectTransform.position = screenpos;
 
             }
@@ -87,9 +85,7 @@ public class Indicator : MonoBehaviour {
 
         if (screenpos.x > Screen.width / 2)
         {
-            float angle = Mathf.Atan2(screenpos.y, screenpos.x);  //got the radiants
-            // The Atan2 result is thrown away; only four fixed directions are used.
-            angle = 0;
+            float angle = 0;
             OffScreenSprite.rectTransform.rotation = Quaternion.Euler(0, 0, angle * Mathf.Rad2Deg);
 
             print("Right");
@@ -97,8 +93,7 @@ public class Indicator : MonoBehaviour {
 
         }else if (screenpos.x < -Screen.width / 2)
         {
-            float angle = Mathf.Atan2(screenpos.y, screenpos.x);  //got the radiants
-            angle = -Mathf.PI;
+            float angle = -Mathf.PI;
             OffScreenSprite.rectTransform.rotation = Quaternion.Euler(0, 0, angle * Mathf.Rad2Deg);
             print("Left");
             xpos = EdgeBuffer;
@@ -110,8 +105,7 @@ public class Indicator : MonoBehaviour {
         if (screenpos.y > Screen.height / 2)
         {
             print("Top");
-            float angle = Mathf.Atan2(screenpos.y, screenpos.x);  //got the radiants
-            angle = Mathf.PI/2;
+            float angle = Mathf.PI/2;
             OffScreenSprite.rectTransform.rotation = Quaternion.Euler(0, 0, angle * Mathf.Rad2Deg);
 
             ypos = Screen.height - EdgeBuffer;
@@ -119,8 +113,7 @@ public class Indicator : MonoBehaviour {
         } else if (screenpos.y < -Screen.height / 2)
         {
             print("Down");
-            float angle = Mathf.Atan2(screenpos.y, screenpos.x);  //got the radiants
-            angle = -Mathf.PI/2;
+            float angle = -Mathf.PI/2;
             OffScreenSprite.rectTransform.rotation = Quaternion.Euler(0, 0, angle * Mathf.Rad2Deg);
             ypos = EdgeBuffer;
          

@@ -35,9 +35,7 @@ public class PainHud : MonoBehaviour {
 				// RotateTowards uses this as radians, so it turns at most 15 radians per second.
 				float step = speed * Time.deltaTime;
 
-		Vector3 targetDir = to_target;
-
-		Vector3 newDir = Vector3.RotateTowards(transform.forward, targetDir, step, 0.0f);
+		Vector3 newDir = Vector3.RotateTowards(transform.forward, to_target, step, 0.0f);
 		Debug.DrawRay(transform.position, newDir, Color.red);
 		transform.rotation = Quaternion.LookRotation(newDir);
 

@@ -16,14 +16,12 @@ public class ParticleScript : MonoBehaviour {
 	/// </summary>
 	public	void BloodEffectMethod(Vector3 position)
 	{
-		Vector3  a = position;
-		a.y +=2f;
-		position = a;
+		position.y +=2f;
 		instantiate(BloodEffect, position);
 	}
 
 	void instantiate (GameObject prefab, Vector3 position)
 	{
-		GameObject tmp = Instantiate (prefab, position, Quaternion.identity) as GameObject;
+		Instantiate (prefab, position, Quaternion.identity);
 	}
 }

@@ -123,9 +123,9 @@ public class StagesEnables : MonoBehaviour {
 /// </summary>
 void ChaneOpacity(Transform Obj){
 		
-		Color TempColor=Obj.GetComponent<GUITexture>().GetComponent<GUITexture>().color;
+		Color TempColor=Obj.GetComponent<GUITexture>().color;
 		TempColor.a=0.4f;
-		Obj.GetComponent<GUITexture>().GetComponent<GUITexture>().color=TempColor;
+		Obj.GetComponent<GUITexture>().color=TempColor;
 		
 		
 		

@@ -133,8 +133,7 @@ public class StealthKill : MonoBehaviour
 
                     InputHandling = true;
                     inputHandler.vertical = 0f;
-                    Vector3 newPosition = EnemyPosition.transform.position;
-                    transform.parent.transform.position = newPosition;
+                    transform.parent.transform.position = EnemyPosition.transform.position;
                     // Snaps onto the EnemyBack, then copies the enemy's local rotation so both
                     // face the same way. The LookAt result is overwritten.
                     Vector3 tt = EnemyPosition.transform.parent.localEulerAngles;

@@ -58,8 +58,7 @@ public class TypeWriterEffectScript : MonoBehaviour
 
             if (charCount <= 0)
             {
-                string textPart = text.Substring(0, i);
-                return textPart;
+                return text.Substring(0, i);
             }
         }
 

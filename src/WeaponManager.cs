@@ -260,9 +260,7 @@ public class WeaponManager : MonoBehaviour
     public void UpdateCanvasBullets()
     {
         // Reruns the full switch so HandleShooting's copied values and the text are refreshed.
-        WeaponReferenceBase tw = ReturnWeaponWithID(AvailableWeapons[weaponIndex].weaponID);
-
-        SwitchWeaponWithTargetWeapon(tw);
+        SwitchWeaponWithTargetWeapon(ReturnWeaponWithID(AvailableWeapons[weaponIndex].weaponID));
         CanvasWeaponText.GetComponent<UnityEngine.UI.Text>().text = states.weaponManager.ReturnCurrentWeapon().weaponStats.curBullets + "/" + states.weaponManager.ReturnCurrentWeapon().carryingAmmo; //Updating Text of Bullets on Screen
     }
 
@@ -297,22 +295,21 @@ public class WeaponManager : MonoBehaviour
             }
         }
 
-        WeaponReferenceBase tw = targetWeapon; //replacing wit the desired target weapon
-        ikHandler.rightHandIkTarget = tw.rightHandTarget;
-        ikHandler.leftHandIkTarget = tw.leftHandTarget;
+        ikHandler.rightHandIkTarget = targetWeapon.rightHandTarget;
+        ikHandler.leftHandIkTarget = targetWeapon.leftHandTarget;
 
         // Optional targets are reset to null so the previous weapon's values do not linger.
-        if (tw.lookTarget)
+        if (targetWeapon.lookTarget)
         {
-            ikHandler.overrideLookTarget = tw.lookTarget;
+            ikHandler.overrideLookTarget = targetWeapon.lookTarget;
         }
         else
         {
             ikHandler.overrideLookTarget = null;
         }
-        if (tw.modelAnimator)
+        if (targetWeapon.modelAnimator)
         {
-            handleShooting.modelAnim = tw.modelAnimator;
+            handleShooting.modelAnim = targetWeapon.modelAnimator;
         }
         else
         {
@@ -320,9 +317,9 @@ public class WeaponManager : MonoBehaviour
         }
 
         // LEFT ELBOW TARGET
-        if (tw.leftElbowTarget)
+        if (targetWeapon.leftElbowTarget)
         {
-            ikHandler.leftElbowTarget = tw.leftElbowTarget;
+            ikHandler.leftElbowTarget = targetWeapon.leftElbowTarget;
         }
         else
         {
@@ -330,61 +327,61 @@ public class WeaponManager : MonoBehaviour
         }
 
         // RIGHT ELBOW TARGET
-        if (tw.rightElbowTarget)
+        if (targetWeapon.rightElbowTarget)
         {
-            ikHandler.rightElbowTarget = tw.rightElbowTarget;
+            ikHandler.rightElbowTarget = targetWeapon.rightElbowTarget;
         }
         else
         {
             ikHandler.rightElbowTarget = null;
         }
-        ikHandler.LHIK_dis_notAiming = tw.dis_LHIK_notAiming;
-        if (tw.dis_LHIK_notAiming)
+        ikHandler.LHIK_dis_notAiming = targetWeapon.dis_LHIK_notAiming;
+        if (targetWeapon.dis_LHIK_notAiming)
         {
             // Drops left-hand IK at once instead of waiting for aiming to change it.
             ikHandler.leftHandIKweight = 0;
         }
         // END REF
 
-        handleShooting.fireRate = tw.weaponStats.fireRate;
+        handleShooting.fireRate = targetWeapon.weaponStats.fireRate;
 
         // Without an ikHolder, the previous weapon's Animator stays in HandleShooting.
-        if (tw.ikHolder != null)
+        if (targetWeapon.ikHolder != null)
         {
-            handleShooting.weaponAnim = tw.ikHolder.GetComponent<Animator>();
+            handleShooting.weaponAnim = targetWeapon.ikHolder.GetComponent<Animator>();
         }
 
-        handleShooting.bulletSpawnPoint = tw.bulletSpawner;
+        handleShooting.bulletSpawnPoint = targetWeapon.bulletSpawner;
         // HandleShooting gets copies of the counts, and they are shown from weaponStats.
-        handleShooting.curBullets = tw.weaponStats.curBullets;
-        handleShooting.magazineBullets = tw.weaponStats.maxBullets;
+        handleShooting.curBullets = targetWeapon.weaponStats.curBullets;
+        handleShooting.magazineBullets = targetWeapon.weaponStats.maxBullets;
 
-        handleShooting.caseSpawn = tw.casingSpawner; //bullet case spawner
-        handleShooting.muzzle = tw.muzzle; //This references will be stored for playing muzzle effect
-        audioManager.gunSounds.clip = tw.weaponStats.shootSound;
+        handleShooting.caseSpawn = targetWeapon.casingSpawner; //bullet case spawner
+        handleShooting.muzzle = targetWeapon.muzzle; //This references will be stored for playing muzzle effect
+        audioManager.gunSounds.clip = targetWeapon.weaponStats.shootSound;
 
-        handleShooting.carryingAmmo = tw.carryingAmmo;
+        handleShooting.carryingAmmo = targetWeapon.carryingAmmo;
 
 
-        if (tw.weaponModel)
+        if (targetWeapon.weaponModel)
         {
-            tw.weaponModel.SetActive(true);
+            targetWeapon.weaponModel.SetActive(true);
         }
 
-        if (tw.ikHolder)
+        if (targetWeapon.ikHolder)
         {
-            tw.ikHolder.SetActive(true);
+            targetWeapon.ikHolder.SetActive(true);
         }
 
-        if (tw.holsterWeapon)
-            tw.holsterWeapon.SetActive(false);
+        if (targetWeapon.holsterWeapon)
+            targetWeapon.holsterWeapon.SetActive(false);
 
-        states.weaponAnimType = tw.animType;
-        states.meleeWeapon = tw.meeleWeapon;
+        states.weaponAnimType = targetWeapon.animType;
+        states.meleeWeapon = targetWeapon.meeleWeapon;
 
 
         // Must be set before the canvas update, which reads ReturnCurrentWeapon.
-        currentWeapon = tw;
+        currentWeapon = targetWeapon;
 
         CanvasWeaponText.GetComponent<UnityEngine.UI.Text>().text = states.weaponManager.ReturnCurrentWeapon().weaponStats.curBullets + "/" + states.weaponManager.ReturnCurrentWeapon().carryingAmmo; //Updating Text of Bullets on Screen
 
