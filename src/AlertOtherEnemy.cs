@@ -87,12 +87,12 @@ public class AlertOtherEnemy : MonoBehaviour {
 		
 		}
 
-		int num = Random.Range (0, 3);
+		int deathClip = Random.Range (0, 3);
 
-		if (num == 0) {
+		if (deathClip == 0) {
 			transform.GetComponentInChildren<Animation> ().Play ("death_from_back_headshot");
 		}
-		else if (num == 1) {
+		else if (deathClip == 1) {
 			transform.GetComponentInChildren<Animation> ().Play ("death_from_front_headshot");
 		}
 		else

@@ -381,15 +381,15 @@ public class FieldOfView : MonoBehaviour
 		
 		Vector3 directionOfBullet = target.transform.position - bulletSpawnPoint.position;
 		
-		Quaternion rotationVector = Quaternion.LookRotation(directionOfBullet);
+		Quaternion bulletRotation = Quaternion.LookRotation(directionOfBullet);
 		
 		// Zeroing x and z of the quaternion keeps only yaw without renormalising, so the result is
 		// an approximate turn.
-		rotationVector.x = 0;
+		bulletRotation.x = 0;
 		
-		rotationVector.z = 0;
+		bulletRotation.z = 0;
 		
-		transform.rotation = rotationVector;
+		transform.rotation = bulletRotation;
 		
 		// Raises the ray one unit so it aims above the player's pivot.
 		directionOfBullet.y = directionOfBullet.y + 1;

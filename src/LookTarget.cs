@@ -53,9 +53,9 @@ public class LookTarget : MonoBehaviour
 		if (PlayerPrefs.GetInt ("AutoTarget") == 1) {
 
 			if (states.aiming) {
-				Vector3 normal = states.lookHitPosition - handleShooting.transform.position;
+				Vector3 direction = states.lookHitPosition - handleShooting.transform.position;
 
-				if (Physics.Raycast (handleShooting.transform.position, normal, out hit, 200, layermask)) {
+				if (Physics.Raycast (handleShooting.transform.position, direction, out hit, 200, layermask)) {
 					// A lock is taken only if none is held and the enemy's child (0, then its
 					// child 1) has a Renderer the camera sees; a missing child throws.
 					if ((currentName == null) &&

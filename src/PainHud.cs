@@ -40,10 +40,10 @@ public class PainHud : MonoBehaviour {
 		transform.rotation = Quaternion.LookRotation(newDir);
 
 
-		var angle1 = transform.eulerAngles;
+		var angles = transform.eulerAngles;
 		// Zeroing z keeps the overlay from rolling.
-		angle1.z = 0;
-		transform.eulerAngles = angle1;
+		angles.z = 0;
+		transform.eulerAngles = angles;
 				// OnlyOnce must be set back to true from outside for the overlay to flash again.
 				if (OnlyOnce) {
 			Visible ();

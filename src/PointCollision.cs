@@ -13,7 +13,7 @@ public class PointCollision : MonoBehaviour {
 	public GameObject ForKillingMajor_RefofParent = null;
 	public GameObject Hostage = null; //FOR RESCUE LEVEL
     //FOR MAKING RUN ANIMATION
-	GameObject ForRef  = null;
+	GameObject PlayerObj  = null;
 	float TempRunSpeed = 0;
 	float TempWalkSpeed = 0;
 
@@ -123,15 +123,15 @@ public class PointCollision : MonoBehaviour {
 	}
 
 	void ReturnToPreviousAnimation() {
-		ForRef.GetComponent<PlayerMovement> ().runSpeed = TempRunSpeed;
-		ForRef.GetComponent<PlayerMovement> ().walkSpeed = TempWalkSpeed;
-		ForRef.GetComponent<CharacterAudioManager> ().RunSoundFoot = true;
+		PlayerObj.GetComponent<PlayerMovement> ().runSpeed = TempRunSpeed;
+		PlayerObj.GetComponent<PlayerMovement> ().walkSpeed = TempWalkSpeed;
+		PlayerObj.GetComponent<CharacterAudioManager> ().RunSoundFoot = true;
 	}
 	
 	void PickUpAnimation(GameObject col){
 		col.transform.GetComponent<Animator> ().Play ("Pickup");
-		// ForRef keeps the player so the delayed restore can reach it.
-		ForRef = col;
+		// PlayerObj keeps the player so the delayed restore can reach it.
+		PlayerObj = col;
 		Invoke("ReturnToPreviousAnimation", 1.5f);
 	}
 

@@ -10,18 +10,18 @@ public class RandomTextAtLoading : MonoBehaviour {
 	}
 
 	void RandomText() {
-		// The upper bound is exclusive for ints, so rr is 0 to 4, one per hint.
-		int rr = Random.Range (0, 5);
+		// The upper bound is exclusive for ints, so index is 0 to 4, one per hint.
+		int index = Random.Range (0, 5);
 
-		if (rr == 0) {
+		if (index == 0) {
 			GetComponent<Text> ().text = "Hint : You can change difficulty level by going to setting.";
-		} else if( rr == 1){
+		} else if( index == 1){
 			GetComponent<Text>().text = "Hint : Some time Head shoot is the only option.";
-		} else if(rr == 2) {
+		} else if(index == 2) {
 			GetComponent<Text>().text = "Hint : You can change control any time by going to setting.";
-		} else if(rr == 3) {
+		} else if(index == 3) {
 			GetComponent<Text>().text = "Hint : You can change aim sensitivity.";
-		} else if(rr == 4) {
+		} else if(index == 4) {
 			GetComponent<Text>().text = "Hint : Use Stealth attack to remain undetected by other enemies.";
 		}
 	}

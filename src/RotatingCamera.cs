@@ -7,21 +7,21 @@ public class RotatingCamera : MonoBehaviour {
 	/// </summary>
 	public void RotateCamera(float value)
 	{
-		Vector3 a = transform.eulerAngles;
+		Vector3 angles = transform.eulerAngles;
 		
-		a.y = value;
+		angles.y = value;
 		
-		transform.eulerAngles = a;
+		transform.eulerAngles = angles;
 	}
 	/// <summary>
 	/// Zoom is a height change in world Y, not field of view.
 	/// </summary>
 	public void ZoomIn_ZoomOut(float value)
 	{
-		Vector3 a = transform.position;
+		Vector3 position = transform.position;
 		
-		a.y = value;
+		position.y = value;
 		
-		transform.position = a;
+		transform.position = position;
 	}
 }

@@ -77,7 +77,7 @@ public class StagesEnables : MonoBehaviour {
 			
 			Application.LoadLevel("Level-1");
 			
-			ChaneOpacity(StagesObjects[0]);
+			ChangeOpacity(StagesObjects[0]);
 		}
 		
 		if(Input.GetMouseButton(0)&&StagesObjects[1].GetComponent<GUITexture>().HitTest(Input.mousePosition) && StagesObjects[1].GetComponent<GUITexture>().texture!=LookTexture){
@@ -85,25 +85,25 @@ public class StagesEnables : MonoBehaviour {
 				Loading.SetActive(true);
 			
 			Application.LoadLevel("Level-2");
-			ChaneOpacity(StagesObjects[1]);
+			ChangeOpacity(StagesObjects[1]);
 		}
 		if(Input.GetMouseButton(0)&&StagesObjects[2].GetComponent<GUITexture>().HitTest(Input.mousePosition) && StagesObjects[2].GetComponent<GUITexture>().texture!=LookTexture){
 			if(Loading!=null)
 				Loading.SetActive(true);
 			Application.LoadLevel("Level-3");
-			ChaneOpacity(StagesObjects[2]);
+			ChangeOpacity(StagesObjects[2]);
 		}
 		if(Input.GetMouseButton(0)&&StagesObjects[3].GetComponent<GUITexture>().HitTest(Input.mousePosition) && StagesObjects[3].GetComponent<GUITexture>().texture!=LookTexture){
 			if(Loading!=null)
 				Loading.SetActive(true);
 			Application.LoadLevel("Level-4");
-			ChaneOpacity(StagesObjects[3]);
+			ChangeOpacity(StagesObjects[3]);
 		}
 		if(Input.GetMouseButton(0)&&StagesObjects[4].GetComponent<GUITexture>().HitTest(Input.mousePosition) && StagesObjects[4].GetComponent<GUITexture>().texture!=LookTexture){
 			if(Loading!=null)
 				Loading.SetActive(true);
 			Application.LoadLevel("Level-5");
-			ChaneOpacity(StagesObjects[4]);
+			ChangeOpacity(StagesObjects[4]);
 		}
 
 		
@@ -111,7 +111,7 @@ public class StagesEnables : MonoBehaviour {
 			if(Loading!=null)
 				Loading.SetActive(true);
 			Application.LoadLevel("Level-6");
-			ChaneOpacity(StagesObjects[5]);
+			ChangeOpacity(StagesObjects[5]);
 		}
 		
 	
@@ -121,7 +121,7 @@ public class StagesEnables : MonoBehaviour {
 /// <summary>
 /// Alpha 0.4 dims the pressed button.
 /// </summary>
-void ChaneOpacity(Transform Obj){
+void ChangeOpacity(Transform Obj){
 		
 		Color TempColor=Obj.GetComponent<GUITexture>().color;
 		TempColor.a=0.4f;

@@ -72,10 +72,10 @@ public class StealthKill : MonoBehaviour
             direction = (EnemyPosition.transform.parent.transform.position - transform.position);
             // A negative dot means the player is behind the enemy. Example: enemy faces +z and the
             // player is one unit back, so (0,0,-1)·(0,0,1) = -1.
-            Vector3 calculatingEnemyDirection = transform.position - EnemyPosition.transform.position;
-            Vector3 calculatingPlayerDirection = EnemyPosition.transform.TransformDirection(Vector3.forward);
+            Vector3 enemyToPlayer = transform.position - EnemyPosition.transform.position;
+            Vector3 enemyForward = EnemyPosition.transform.TransformDirection(Vector3.forward);
 
-            if (Vector3.Dot(calculatingPlayerDirection, calculatingEnemyDirection) < 0)
+            if (Vector3.Dot(enemyForward, enemyToPlayer) < 0)
             {
                 // Shows the button once. It re-arms when the target leaves or a takedown ends.
                 if (ActiveStealthButton == true)
@@ -136,9 +136,9 @@ public class StealthKill : MonoBehaviour
                     transform.parent.transform.position = EnemyPosition.transform.position;
                     // Snaps onto the EnemyBack, then copies the enemy's local rotation so both
                     // face the same way. The LookAt result is overwritten.
-                    Vector3 tt = EnemyPosition.transform.parent.localEulerAngles;
+                    Vector3 enemyAngles = EnemyPosition.transform.parent.localEulerAngles;
                     transform.parent.LookAt(EnemyPosition.transform.position);
-                    transform.parent.localEulerAngles = tt;
+                    transform.parent.localEulerAngles = enemyAngles;
 
                     Invoke("StealthFunc", 3f);
                 }
@@ -360,11 +360,11 @@ public class StealthKill : MonoBehaviour
     private void DisableEnemyGun()
     {
         // Detaches the gun so it falls under physics. It is destroyed after 10 s.
-        GameObject Weapons = EnemyPosition.GetComponent<EnemyBack>().Gun;
-        Weapons.transform.parent = null;
-        Weapons.AddComponent<Rigidbody>();
-        Weapons.AddComponent<BoxCollider>();
-        Destroy(Weapons, 10);
+        GameObject gun = EnemyPosition.GetComponent<EnemyBack>().Gun;
+        gun.transform.parent = null;
+        gun.AddComponent<Rigidbody>();
+        gun.AddComponent<BoxCollider>();
+        Destroy(gun, 10);
     }
     /// <summary>
     /// Queued on every frame spent at the enemy, so it keeps clearing Stealthkill for up to 3 s

@@ -47,16 +47,16 @@ public class TypeWriterEffectScript : MonoBehaviour
     /// </summary>
     string GetWords(string text, int wordCount)
     {
-        int charCount = wordCount;
+        int wordsLeft = wordCount;
 
         for (int i = 0; i < text.Length; i++) //main loop
         {
             if (text[i] == ' ') //if number of words reach to space
             {
-                charCount--; // this is doing the main work because of this it is showing the words one by one
+                wordsLeft--; // this is doing the main work because of this it is showing the words one by one
             }
 
-            if (charCount <= 0)
+            if (wordsLeft <= 0)
             {
                 return text.Substring(0, i);
             }
